@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class GManager : MonoBehaviour
+{
+    /// <summary>
+    /// Single persistent instance that other scripts read and write through for settings and stats.
+    /// </summary>
+    public static GManager instance; //インスタンス
+
+    [SerializeField]
+    NotesManager notesManager;
+    NameinputField nameinputField;
+
+
+    public float maxScore = 0;
+    public float ratioScore;
+    public int songID;
+    public float noteSpeed;
+    public float offset;
+
+    //楽曲がスタートしてるか否かの判断
+    public bool isStart;
+    public float StartTime;
+
+    #region stats
+    public int combo;
+    public int score;
+    public int highScore;
+
+    public int slashRen;
+
+    public int excelent;
+    public int nice;
+    public int ok;
+    public int omg;
+    public int slash;
+
+    public int maxCombo;
+    public int noSlash;
+
+    public int gaugeMode;
+    public string playerName;
+    #endregion
+    void Start()
+    {
+        playerName = PlayerPrefs.GetString("UserName","NoName");
+        // float.Parse throws if the saved text is not a number, since the settings screen stores
+        // whatever was typed.
+        noteSpeed = float.Parse(PlayerPrefs.GetString("NoteSpeed", "10"));
+        offset = float.Parse(PlayerPrefs.GetString("Offset","0"));
+
+        Debug.Log(playerName);
+        Debug.Log(noteSpeed);
+        Debug.Log(offset);
+    }
+    public void Awake()
+    {
+        // アプリケーション起動時に一度だけ初期化する
+        if (instance == null)
+        {
+            // The first instance survives scene loads, and later copies destroy themselves, so
+            // stats carry over to the result scene.
+            instance = this;
+            //シーン遷移しても破棄しない
+            DontDestroyOnLoad(gameObject);
+        }
+        else
+        {
+            Destroy(gameObject);
+        }
+    }
+    void Update()
+    {
+        // Holding Escape quits the application from any scene.
+        if(Input.GetKey(KeyCode.Escape))
+        {
+            Application.Quit();
+        }
+    }
+}

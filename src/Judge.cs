@@ -338,12 +338,12 @@ public class Judge : MonoBehaviour
     void Judgement(float timeLag, int numOffset)
     {
         //Laneがスラッシュじゃなければ、Hitsoundを再生させる
-        if (notesManager.LaneNum[0] == 1 || notesManager.LaneNum[0] == 2 || notesManager.LaneNum[0] == 3 || notesManager.LaneNum[0] == 4)
+        if (notesManager.LaneNum[numOffset] == 1 || notesManager.LaneNum[numOffset] == 2 || notesManager.LaneNum[numOffset] == 3 || notesManager.LaneNum[numOffset] == 4)
         {
             audio.PlayOneShot(hitSound);
         }
         //Laneがスラッシュだったら、slashsoundを再生
-        else if(notesManager.LaneNum[0] == 0 || notesManager.LaneNum[0] == 5)
+        else if(notesManager.LaneNum[numOffset] == 0 || notesManager.LaneNum[numOffset] == 5)
         {
             audio.PlayOneShot(slashSound);
             //スラッシュは同時押しが成功しているため、スラッシュゲージに+１
@@ -372,7 +372,7 @@ public class Judge : MonoBehaviour
         {
             Debug.Log("Perfect");
             
-            message(0);
+            message(0, numOffset);
             //スコア計算のためにノーツ数+１
             GManager.instance.ratioScore += 5;
 
@@ -389,7 +389,7 @@ public class Judge : MonoBehaviour
             
             // An excellent slash adds slashRen to combo, but only up to 5 while combo is at its
             // max. For example, at slashRen 7 the combo rises by 5.
-            if(notesManager.LaneNum[0]==0 || notesManager.LaneNum[0] ==5)
+            if(notesManager.LaneNum[numOffset]==0 || notesManager.LaneNum[numOffset] ==5)
             {
                 // The maxCombo <= combo comparison keeps maxCombo rising together with combo only
                 // while the current run is the best so far.
@@ -425,7 +425,7 @@ public class Judge : MonoBehaviour
 
             }
             //もしスラッシュじゃなければ
-            else if(notesManager.LaneNum[0] != 0 || notesManager.LaneNum[0] != 5)
+            else if(notesManager.LaneNum[numOffset] != 0 || notesManager.LaneNum[numOffset] != 5)
             {
                 // An excellent lane note adds 2 to combo while the slash gauge is full, and 1
                 // otherwise.
@@ -468,7 +468,7 @@ public class Judge : MonoBehaviour
                 hpGauge.value += 3;
             }
             Debug.Log("nice");
-            message(1);
+            message(1, numOffset);
 
             //スコア計算のためにノーツ数+１
             GManager.instance.ratioScore += 3;
@@ -487,7 +487,7 @@ public class Judge : MonoBehaviour
 
             // A slash below excellent resets the slash chain and counts toward noSlash, which
             // rules out the all-slash finish.
-            if (notesManager.LaneNum[0] == 0 || notesManager.LaneNum[0] == 5)
+            if (notesManager.LaneNum[numOffset] == 0 || notesManager.LaneNum[numOffset] == 5)
             {
                 GManager.instance.slashRen=0;
                 GManager.instance.noSlash+=1;
@@ -500,7 +500,7 @@ public class Judge : MonoBehaviour
         else if (timeLag <= 0.1)
         {
             Debug.Log("ok");
-            message(2);
+            message(2, numOffset);
 
             //スコア計算のためにノーツ数+１
             GManager.instance.ratioScore += 1;
@@ -517,7 +517,7 @@ public class Judge : MonoBehaviour
                 GManager.instance.combo += 1;
             }
 
-            if (notesManager.LaneNum[0] == 0 || notesManager.LaneNum[0] == 5)
+            if (notesManager.LaneNum[numOffset] == 0 || notesManager.LaneNum[numOffset] == 5)
             {
                 GManager.instance.slashRen=0;
                 GManager.instance.noSlash+=1;
@@ -559,16 +559,16 @@ public class Judge : MonoBehaviour
         slashRenText.text = GManager.instance.slashRen.ToString();
     }
     //判定ごとのエフェクト生成
-    void message(int judge)
+    void message(int judge, int numOffset = 0)
     {
         //slashか否か
-        if (notesManager.LaneNum[0] == 1 || notesManager.LaneNum[0] == 2 || notesManager.LaneNum[0] == 3 || notesManager.LaneNum[0] == 4)
+        if (notesManager.LaneNum[numOffset] == 1 || notesManager.LaneNum[numOffset] == 2 || notesManager.LaneNum[numOffset] == 3 || notesManager.LaneNum[numOffset] == 4)
         {
             // Lane notes use MessageObj[0..3] and slashes use [judge + 4], so the array needs 8
             // entries.
             Instantiate(MessageObj[judge], new Vector3(0.0f, 0.75f, 0.8f), Quaternion.Euler(65.0f, 0.0f, 0.0f));
         }
-        else if(notesManager.LaneNum[0] == 0 || notesManager.LaneNum[0] == 5)
+        else if(notesManager.LaneNum[numOffset] == 0 || notesManager.LaneNum[numOffset] == 5)
         {
             Instantiate(MessageObj[judge + 4], new Vector3(0.0f,0.76f, 0.8f), Quaternion.Euler(65.0f, 0.0f, 0.0f));
         }

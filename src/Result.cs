@@ -180,6 +180,7 @@ public class Result : MonoBehaviour
         GManager.instance.maxCombo = 0;
         GManager.instance.slashRen = 0;
         GManager.instance.slash = 0;
+        GManager.instance.noSlash = 0;
 
         GManager.instance.isStart = false;
     }
@@ -206,6 +207,7 @@ public class Result : MonoBehaviour
         GManager.instance.maxCombo = 0;
         GManager.instance.slashRen = 0;
         GManager.instance.slash = 0;
+        GManager.instance.noSlash = 0;
 
         GManager.instance.isStart = false;
     }

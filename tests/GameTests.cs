@@ -59,8 +59,6 @@ public class GameTests
         return script.ToString().TrimEnd();
     }
 
-    static readonly string AllExcellent = Presses((0, "D"), (30, "F"), (60, "J"), (90, "K"), (120, "D F"), (150, "J K"));
-
     [Fact]
     public void TitleShowsItsFadeAndPanelThenButtonsLoadScenes()
     {
@@ -148,7 +146,7 @@ public class GameTests
         ToGame();
         Run("press D");
         Assert.Equal(0.7f, Find<Renderer>("Light1").material.color.a);
-        Run(AllExcellent.Substring("wait 0\npress D\n".Length) + "\nwait 3.1");
+        Run(Presses((29, "F"), (59, "J"), (89, "K"), (119, "D F"), (149, "J K")) + "\nwait 3.1");
         Assert.Contains("5.517 [sound] hitSound", Output);
         Assert.Contains("7.517 [sound] slashSound", Output);
         Assert.Contains("8.017 [text] scoreText: 1000000", Output);
@@ -180,7 +178,7 @@ public class GameTests
         ToGame(song: 1);
         // The storm chart holds a lane note (K) before a left slash, then a right slash before a lane note (J).
         Run("press D F");
-        Assert.EndsWith("[sound] slashSound", Output.Split('\n').First(l => l.Contains("[sound]") && !l.EndsWith("storm")));
+        Assert.Contains("5.533 [sound] slashSound", Output);
         Assert.Equal(1, GManager.instance.slash);
         Run("press K\n" + Presses((59, "J")));
         Assert.Equal((1, 3), (GManager.instance.slash, GManager.instance.excelent));

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class GManager : MonoBehaviour
@@ -44,10 +45,10 @@ public class GManager : MonoBehaviour
     void Start()
     {
         playerName = PlayerPrefs.GetString("UserName","NoName");
-        // float.Parse throws if the saved text is not a number, since the settings screen stores
-        // whatever was typed.
-        noteSpeed = float.Parse(PlayerPrefs.GetString("NoteSpeed", "10"));
-        offset = float.Parse(PlayerPrefs.GetString("Offset","0"));
+        // The settings screen stores whatever was typed, so text that is not a number (read the
+        // same on every device) falls back to the default.
+        noteSpeed = float.TryParse(PlayerPrefs.GetString("NoteSpeed", "10"), NumberStyles.Float, CultureInfo.InvariantCulture, out float savedSpeed) ? savedSpeed : 10;
+        offset = float.TryParse(PlayerPrefs.GetString("Offset","0"), NumberStyles.Float, CultureInfo.InvariantCulture, out float savedOffset) ? savedOffset : 0;
 
         Debug.Log(playerName);
         Debug.Log(noteSpeed);

@@ -156,7 +156,7 @@ public class Judge : MonoBehaviour
             // notes, indices 0 and 1, are considered.
             if (Input.GetKeyDown(KeyCode.D) && Input.GetKeyDown(KeyCode.F))
             {
-                if (notesManager.LaneNum[0] == 0)
+                if (notesManager.LaneNum.Count > 0 && notesManager.LaneNum[0] == 0)
                 {
                     // Time lag is the distance from the note time measured from song start, in
                     // seconds. For example, pressing at StartTime + 2.03 on a note at 2.00 gives
@@ -164,18 +164,18 @@ public class Judge : MonoBehaviour
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[0] + GManager.instance.StartTime)), 0);
                 }
                 else 
-                    if (notesManager.LaneNum[1] == 0)
+                    if (notesManager.LaneNum.Count > 1 && notesManager.LaneNum[1] == 0)
                     {
                         Judgement(GetABS(Time.time - (notesManager.NotesTime[1] + GManager.instance.StartTime)), 1);
                     }
             }
             if (Input.GetKeyDown(KeyCode.J) && Input.GetKeyDown(KeyCode.K))
             {
-                if (notesManager.LaneNum[0] == 5)
+                if (notesManager.LaneNum.Count > 0 && notesManager.LaneNum[0] == 5)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[0] + GManager.instance.StartTime)), 0);
                 }
-                else if (notesManager.LaneNum[1] == 5)
+                else if (notesManager.LaneNum.Count > 1 && notesManager.LaneNum[1] == 5)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[1] + GManager.instance.StartTime)), 1);
                 }
@@ -184,52 +184,52 @@ public class Judge : MonoBehaviour
             // note in the same frame.
             if (Input.GetKeyDown(KeyCode.D))
             {
-                if (notesManager.LaneNum[0] == 1)
+                if (notesManager.LaneNum.Count > 0 && notesManager.LaneNum[0] == 1)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[0] + GManager.instance.StartTime)), 0);
                 }
-                else if (notesManager.LaneNum[1] == 1)
+                else if (notesManager.LaneNum.Count > 1 && notesManager.LaneNum[1] == 1)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[1] + GManager.instance.StartTime)), 1);
                 }
             }
             if (Input.GetKeyDown(KeyCode.F))
             {
-                if (notesManager.LaneNum[0] == 2)
+                if (notesManager.LaneNum.Count > 0 && notesManager.LaneNum[0] == 2)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[0] + GManager.instance.StartTime)), 0);
                 }
-                else if (notesManager.LaneNum[1] == 2)
+                else if (notesManager.LaneNum.Count > 1 && notesManager.LaneNum[1] == 2)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[1] + GManager.instance.StartTime)), 1);
                 }
             }
             if (Input.GetKeyDown(KeyCode.J))
             {
-                if (notesManager.LaneNum[0] == 3)
+                if (notesManager.LaneNum.Count > 0 && notesManager.LaneNum[0] == 3)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[0] + GManager.instance.StartTime)), 0);
                 }
-                else if (notesManager.LaneNum[1] == 3)
+                else if (notesManager.LaneNum.Count > 1 && notesManager.LaneNum[1] == 3)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[1] + GManager.instance.StartTime)), 1);
                 }
             }
             if (Input.GetKeyDown(KeyCode.K))
             {
-                if (notesManager.LaneNum[0] == 4)
+                if (notesManager.LaneNum.Count > 0 && notesManager.LaneNum[0] == 4)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[0] + GManager.instance.StartTime)), 0);
                 }
-                else if (notesManager.LaneNum[1] == 4)
+                else if (notesManager.LaneNum.Count > 1 && notesManager.LaneNum[1] == 4)
                 {
                     Judgement(GetABS(Time.time - (notesManager.NotesTime[1] + GManager.instance.StartTime)), 1);
                 }
             }
-            // Past the last note time, the finish banner is chosen by priority: all excellent,
-            // then no misses and no imperfect slashes, then no misses, then gauge clear, then
-            // failed.
-            if(Time.time > endTime + GManager.instance.StartTime)
+            // Past the last note time, once every note is judged or missed, the finish banner is
+            // chosen by priority: all excellent, then no misses and no imperfect slashes, then no
+            // misses, then gauge clear, then failed.
+            if(Time.time > endTime + GManager.instance.StartTime && notesManager.NotesTime.Count == 0)
             {
                 if(GManager.instance.excelent == notesManager.noteNum)
                 {
@@ -300,7 +300,7 @@ public class Judge : MonoBehaviour
             }
             // A note still unhit 0.2 s after its time counts as a miss. Only index 0 is checked,
             // so at most one miss is counted per frame.
-            if (Time.time > notesManager.NotesTime[0] + 0.2f + GManager.instance.StartTime)
+            if (notesManager.NotesTime.Count > 0 && Time.time > notesManager.NotesTime[0] + 0.2f + GManager.instance.StartTime)
             {
                 // message runs before deleteData so that LaneNum[0] still holds the missed note's
                 // lane.
@@ -347,9 +347,12 @@ public class Judge : MonoBehaviour
         {
             audio.PlayOneShot(slashSound);
             //スラッシュは同時押しが成功しているため、スラッシュゲージに+１
-            GManager.instance.slashRen++;
-            
-            GManager.instance.slash++;
+            // A press outside every window judges nothing, so it counts no slash.
+            if (timeLag <= 0.1)
+            {
+                GManager.instance.slashRen++;
+                GManager.instance.slash++;
+            }
             // slashRen is capped at 10, and the cap shows the max indicator instead of the
             // counter.
             if(GManager.instance.slashRen>=10)
@@ -524,10 +527,6 @@ public class Judge : MonoBehaviour
                 slashMax.SetActive(false);
                 slashRenText.enabled = true;
             }
-
-            //Combo
-            GManager.instance.combo += 1;
-            
 
             deleteData(numOffset);
         }

@@ -71,9 +71,9 @@ public class Tutorial : MonoBehaviour
         count++;
         display[count].SetActive(true);
 
-        // For example, with 5 pages the end button replaces skip and next when display[3] is
+        // For example, with 5 pages the end button replaces skip and next when display[4] is
         // shown.
-        if(count == display.Length-2){
+        if(count == display.Length-1){
             skip.SetActive(false);
             next.SetActive(false);
             end.SetActive(true);

@@ -77,10 +77,10 @@ public class GameTests
     public void TutorialPagesEndAndNotDispLastsToTheNextRun()
     {
         Start();
-        Run("click Tutorial.ClickButon\nclick Tutorial.ClickButon\nclick Tutorial.notDisp\nclick Tutorial.EndButton");
+        Run("click Tutorial.ClickButon\nclick Tutorial.ClickButon\nclick Tutorial.ClickButon\nclick Tutorial.notDisp\nclick Tutorial.EndButton");
         Engine.End();
         Assert.Equal(new[] { "[show] tutorialObj", "[show] fadeInObj", "[hide] display[0]", "[show] display[1]", "[hide] display[1]",
-            "[show] display[2]", "[hide] skip", "[hide] next", "[show] end", "[hide] tutorialObj", "[quit]" },
+            "[show] display[2]", "[hide] display[2]", "[show] display[3]", "[hide] skip", "[hide] next", "[show] end", "[hide] tutorialObj", "[quit]" },
             Output.Split('\n', StringSplitOptions.RemoveEmptyEntries).Skip(1).Select(l => l.Substring(6)));
         PlayerPrefs.path = prefsFile;
         Start();
@@ -117,6 +117,12 @@ public class GameTests
         Assert.Contains("1.067 [text] title: Storm", Output);
         Assert.Equal(Color.red, Find<TextMeshProUGUI>("levelText").color);
         Assert.Equal(6, Find<NotesManager>("NotesManager").noteNum);
+        // Saved text that is not a number in invariant form falls back to the defaults.
+        PlayerPrefs.SetString("NoteSpeed", "fast");
+        PlayerPrefs.SetString("Offset", "0,5");
+        Start();
+        Run("click GoGame.GameScene\nwait 0.017\nclick FadeIn.FadeInScene\nwait 1.017");
+        Assert.Equal((10f, 0f, 2f), (GManager.instance.noteSpeed, GManager.instance.offset, Find<NotesManager>("NotesManager").NotesTime[0]));
     }
 
     [Fact]
@@ -157,6 +163,8 @@ public class GameTests
         Assert.Contains("11.050 [scene] Result", Output);
         Assert.Contains("[text] maxComboText: 7", Output);
         Assert.Equal(new[] { "rankEX" }, Engine.objects.Where(o => o.name.StartsWith("rank") && o.activeSelf).Select(o => o.name));
+        // Chords on the last two notes and the last one hit early leave too few notes for index 0 or 1.
+        Assert.DoesNotContain("[error]", Output);
     }
 
     [Fact]
@@ -166,8 +174,9 @@ public class GameTests
         // D 4 frames late (0.067 s), F 5 frames late (0.083 s), J 7 frames late (0.117 s): nice, ok, too late.
         Run(Presses((4, "D"), (35, "F"), (67, "J")) + "\nwait 3");
         Assert.Equal((0, 1, 1), (GManager.instance.excelent, GManager.instance.nice, GManager.instance.ok));
+        Assert.Contains("6.100 [text] comboText: 2", Output);
         Assert.Contains("6.733 omg", Output);
-        Assert.Equal(3, GManager.instance.omg);
+        Assert.Equal(4, GManager.instance.omg);
         Assert.Contains("[text] scoreText: 133330", Output);
         Assert.Contains("[show] clear", Output);
     }
@@ -180,7 +189,8 @@ public class GameTests
         Run("press D F");
         Assert.Contains("5.533 [sound] slashSound", Output);
         Assert.Equal(1, GManager.instance.slash);
-        Run("press K\n" + Presses((59, "J")));
+        // A J+K well before the right slash judges nothing.
+        Run("press K\n" + Presses((28, "J K"), (59, "J")));
         Assert.Equal((1, 3), (GManager.instance.slash, GManager.instance.excelent));
         Run("press J K\n" + Presses((59, "D"), (89, "F")) + "\nwait 0.1");
         Assert.Equal((2, 6), (GManager.instance.slash, GManager.instance.excelent));
@@ -209,7 +219,7 @@ public class GameTests
         Assert.Equal(1, gauge.value);
         Run("wait 1.6");
         gauge.value = 85;
-        Run("wait 0.2");
+        Run("wait 0.4");
         Assert.True(Shown("clear"));
 
         ToGame(mode: 2);
@@ -232,6 +242,11 @@ public class GameTests
         Run(Presses((0, "D"), (30, "F"), (60, "J"), (90, "K"), (124, "D F"), (150, "J K")) + "\nwait 0.1");
         Assert.True(Shown("fcFinish"));
         Assert.False(Shown("aSlashFinish"));
+        // The last note left unhit is a miss before the finish: no full-combo banner.
+        ToGame();
+        Run(Presses((0, "D"), (30, "F"), (60, "J"), (90, "K"), (120, "D F")) + "\nwait 0.75");
+        Assert.Equal(1, GManager.instance.omg);
+        Assert.True(Shown("clear"));
     }
 
     [Fact]

@@ -551,7 +551,7 @@ public class Judge : MonoBehaviour
         
         // The score is the ratio of points to maxScore, floored to 5 decimals and scaled to
         // 1,000,000. For example, 37 of 40 gives floor(92500) / 100000, which becomes 925000.
-        GManager.instance.score = (int)(System.Math.Round((1000000) * System.Math.Floor(GManager.instance.ratioScore / GManager.instance.maxScore * 100000) / 100000));
+        GManager.instance.score = (int)System.Math.Round(1000000 * System.Math.Floor(GManager.instance.ratioScore / GManager.instance.maxScore * 100000) / 100000);
 
         comboText.text = GManager.instance.combo.ToString();
         scoreText.text = GManager.instance.score.ToString();

@@ -102,7 +102,7 @@ public class NotesManager : MonoBehaviour
         {
             //楽曲とノーツを同時に再生させるためのオフセット
             //楽曲を基準要素としてノーツの出てくるタイミングを調整
-            float timer = (((60f) / (float)(input.BPM * input.notes[i].LPB) * input.notes[i].LPB) * input.notes[i].num / input.notes[i].LPB + input.offset*0.01f + (float.TryParse(PlayerPrefs.GetString("Offset","0"), NumberStyles.Float, CultureInfo.InvariantCulture, out float savedOffset) ? savedOffset : 0));
+            float timer = 60f / (input.BPM * input.notes[i].LPB) * input.notes[i].LPB * input.notes[i].num / input.notes[i].LPB + input.offset*0.01f + (float.TryParse(PlayerPrefs.GetString("Offset","0"), NumberStyles.Float, CultureInfo.InvariantCulture, out float savedOffset) ? savedOffset : 0);
             NotesTime.Add(timer);
 
             LaneNum.Add(input.notes[i].block);
